@@ -53,7 +53,7 @@ namespace ASP
     using WebMatrix.WebData;
 
 
-    public class Admin : System.Web.WebPages.HelperPage
+    public partial class Admin : System.Web.WebPages.HelperPage
     {
         public Admin()
         {

@@ -50,7 +50,7 @@ namespace ASP
     using WebMatrix.WebData;
 
 
-    public class MembershipHelpers : System.Web.WebPages.HelperPage
+    public partial class MembershipHelpers : System.Web.WebPages.HelperPage
     {
         public MembershipHelpers()
         {

@@ -6,7 +6,7 @@ namespace ASP
     /// <summary>
     /// Description for Admin
     /// </summary>
-    public class Admin : System.Web.WebPages.HelperPage
+    public partial class Admin : System.Web.WebPages.HelperPage
     {
 
         ///<summary>A method to check whether a category with a supplied title already exists</summary>

@@ -10,7 +10,7 @@ using System.Web.WebPages.Html;
 /// </summary>
 namespace ASP
 {
-    public class MembershipHelpers : System.Web.WebPages.HelperPage
+    public partial class MembershipHelpers : System.Web.WebPages.HelperPage
     {
         public static System.Web.WebPages.HelperResult AccountSummary()
         {
