@@ -5,22 +5,14 @@
 namespace Microsoft.Web.Helpers
 {
     using System;
-    using System.Security.Cryptography;
-    using System.Text;
     using System.Web;
+    using System.Web.Helpers;
 
     public static class Gravatar
     {
         public static IHtmlString GetHtml(string email, int imageSize = 80, string defaultImage = null)
         {
-            StringBuilder hash = new StringBuilder();
-            using (MD5 md5 = MD5.Create())
-            {
-                foreach (byte b in md5.ComputeHash(Encoding.UTF8.GetBytes((email ?? string.Empty).Trim().ToLowerInvariant())))
-                {
-                    hash.Append(b.ToString("x2"));
-                }
-            }
+            string hash = Crypto.Hash((email ?? string.Empty).Trim().ToLowerInvariant(), "md5").ToLowerInvariant();
 
             string url = "http://www.gravatar.com/avatar/" + hash + "?s=" + imageSize;
             if (!String.IsNullOrEmpty(defaultImage))
