@@ -88,7 +88,10 @@ namespace ASP
 
             // The connection string is looked up by name on every call, and the query has no
             // filter or paging, so every product row reaches the grid.
-            System.Web.WebPages.HelperPage.WriteTo(__utw, MyHelpers.MyGrid(Database.OpenConnectionString(System.Configuration.ConfigurationManager.AppSettings.Get("ConString")).Query("select * from product")));
+            using (var db = Database.OpenConnectionString(System.Configuration.ConfigurationManager.AppSettings.Get("ConString")))
+            {
+                System.Web.WebPages.HelperPage.WriteTo(__utw, MyHelpers.MyGrid(db.Query("select * from product")));
+            }
 
 
             System.Web.WebPages.HelperPage.WriteLiteralTo(__utw, "\r\n");

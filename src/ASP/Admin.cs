@@ -13,18 +13,22 @@ namespace ASP
         ///<returns>True if a category with this title already exists; otherwise false</returns>
         public static bool CategoryExists(string categoryTitle)
         {
-            var db = Database.Open("SydeVanData");
-            var sql = "SELECT categoryID FROM Categories WHERE categoryTitle = @0";
-            return db.Query(sql, categoryTitle).Count() > 0;
+            using (var db = Database.Open("SydeVanData"))
+            {
+                var sql = "SELECT categoryID FROM Categories WHERE categoryTitle = @0";
+                return db.Query(sql, categoryTitle).Count() > 0;
+            }
         }
 
         ///<summary>A method to check whether a category contains any products</summary>
         ///<returns>True if the category contains no products; otherwise false</returns>
         public static bool CategoryIsEmpty(string categoryId)
         {
-            var db = Database.Open("SydeVanData");
-            var sql = "SELECT ProductID FROM Products WHERE category = @0";
-            return db.Query(sql, categoryId).Count() == 0;
+            using (var db = Database.Open("SydeVanData"))
+            {
+                var sql = "SELECT ProductID FROM Products WHERE category = @0";
+                return db.Query(sql, categoryId).Count() == 0;
+            }
         }
 
     }

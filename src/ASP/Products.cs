@@ -18,10 +18,13 @@ namespace ASP
         ///<returns>The name of the product as a string</returns>
         public static string GetProductNameFromId(int productID)
         {
-            var db = Database.Open("EShop");
-            var sql = "SELECT Prod_Name FROM tbl_Products WHERE Prod_Id = @0";
-            var productName = db.QuerySingle(sql, productID).Prod_Name;
-            return productName;
+            using (var db = Database.Open("EShop"))
+            {
+                var sql = "SELECT Prod_Name FROM tbl_Products WHERE Prod_Id = @0";
+                var product = db.QuerySingle(sql, productID);
+                var productName = product == null ? null : product.Prod_Name;
+                return productName;
+            }
         }
 
 
@@ -34,19 +37,21 @@ namespace ASP
 
                 List<SelectListItem> items = new List<SelectListItem>();
 
-                var db = Database.Open("EShop");
-                var sql = "SELECT Prod_Id, Prod_Name FROM tbl_Products ORDER BY Prod_Name";
-                var products = db.Query(sql);
-
-                items.Add(new SelectListItem() { Value = "0", Text = "Not selected..." });
-
-                foreach (var product in products)
+                using (var db = Database.Open("EShop"))
                 {
-                    items.Add(new SelectListItem()
+                    var sql = "SELECT Prod_Id, Prod_Name FROM tbl_Products ORDER BY Prod_Name";
+                    var products = db.Query(sql);
+
+                    items.Add(new SelectListItem() { Value = "0", Text = "Not selected..." });
+
+                    foreach (var product in products)
                     {
-                        Value = product.Prod_Id.ToString(),
-                        Text = product.Prod_Name
-                    });
+                        items.Add(new SelectListItem()
+                        {
+                            Value = product.Prod_Id.ToString(),
+                            Text = product.Prod_Name
+                        });
+                    }
                 }
 
                 WriteTo(__razor_helper_writer, Html.DropDownList(name, null, items, selectedValue, null));
@@ -64,13 +69,15 @@ namespace ASP
             {
                 List<SelectListItem> items = new List<SelectListItem>();
 
-                var db = Database.Open("EShop");
-                var sql = "SELECT Cat_Id, Cat_Name FROM tbl_Categories ORDER BY Cat_Name";
-                var categories = db.Query(sql);
-
-                foreach (var category in categories)
+                using (var db = Database.Open("EShop"))
                 {
-                    items.Add(new SelectListItem() { Value = category.Cat_Id.ToString(), Text = category.Cat_Name});
+                    var sql = "SELECT Cat_Id, Cat_Name FROM tbl_Categories ORDER BY Cat_Name";
+                    var categories = db.Query(sql);
+
+                    foreach (var category in categories)
+                    {
+                        items.Add(new SelectListItem() { Value = category.Cat_Id.ToString(), Text = category.Cat_Name});
+                    }
                 }
 
                 WriteTo(__razor_helper_writer, Html.DropDownList(name, null, items, selectedValue, null));

@@ -84,6 +84,28 @@ namespace EShop.Tests
             return new HttpClient(handler) { BaseAddress = BaseAddress, Timeout = TimeSpan.FromSeconds(60) };
         }
 
+        /// <summary>How many open file handles, in any process, name the site's database file.</summary>
+        public int OpenDatabaseHandles()
+        {
+            string database = Path.Combine(_site, "App_Data", "EShop.db");
+            int count = 0;
+            foreach (string folder in Directory.GetDirectories("/proc"))
+            {
+                try
+                {
+                    foreach (string handle in Directory.GetFiles(Path.Combine(folder, "fd")))
+                    {
+                        count += new FileInfo(handle).LinkTarget == database ? 1 : 0;
+                    }
+                }
+                catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+                {
+                }
+            }
+
+            return count;
+        }
+
         public void Dispose()
         {
             if (!_server.HasExited)

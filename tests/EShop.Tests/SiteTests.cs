@@ -102,6 +102,7 @@ namespace EShop.Tests
         public void CategoryExistsAndCategoryIsEmpty_AnswerFromTheDatabase(string query, string answer)
         {
             Assert.Equal(answer, Text(_site.NewVisitor(), "Test/Call?" + query));
+            Assert.Equal(0, _site.OpenDatabaseHandles());
         }
 
         [Fact]
@@ -113,6 +114,7 @@ namespace EShop.Tests
             Assert.Matches("^<div [^>]*>\\s*<table", grid);
             Assert.Equal(new[] { "1", "Tea Mug", "8", "2", "Baseball Cap", "15", "3", "Coffee Mug", "9" },
                 Regex.Matches(grid, "<td>([^<]*)</td>").Select(m => m.Groups[1].Value));
+            Assert.Equal(0, _site.OpenDatabaseHandles());
         }
 
         [Fact]
