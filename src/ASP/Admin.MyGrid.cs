@@ -75,34 +75,34 @@ namespace ASP
         {
             // The markup goes to an in-memory writer instead of the response, which lets the
             // method return the finished string.
-            System.Web.UI.HtmlTextWriter __utw = new System.Web.UI.HtmlTextWriter(new System.IO.StringWriter());
-            System.Web.WebPages.HelperPage.WriteLiteralTo(__utw, "<div>\r\n    ");
+            System.Web.UI.HtmlTextWriter writer = new System.Web.UI.HtmlTextWriter(new System.IO.StringWriter());
+            System.Web.WebPages.HelperPage.WriteLiteralTo(writer, "<div>\r\n    ");
 
-            System.Web.WebPages.HelperPage.WriteLiteralTo(__utw, "<div");
+            System.Web.WebPages.HelperPage.WriteLiteralTo(writer, "<div");
 
-            System.Web.WebPages.HelperPage.WriteLiteralTo(__utw, " style=\"margin: 0 auto; width: 395px;\"");
+            System.Web.WebPages.HelperPage.WriteLiteralTo(writer, " style=\"margin: 0 auto; width: 395px;\"");
 
-            System.Web.WebPages.HelperPage.WriteLiteralTo(__utw, ">\r\n");
+            System.Web.WebPages.HelperPage.WriteLiteralTo(writer, ">\r\n");
 
-            System.Web.WebPages.HelperPage.WriteLiteralTo(__utw, "    ");
+            System.Web.WebPages.HelperPage.WriteLiteralTo(writer, "    ");
 
             // The connection string is looked up by name on every call, and the query has no
             // filter or paging, so every product row reaches the grid.
             using (var db = Database.OpenConnectionString(System.Configuration.ConfigurationManager.AppSettings.Get("ConString")))
             {
-                System.Web.WebPages.HelperPage.WriteTo(__utw, MyHelpers.MyGrid(db.Query("select * from product")));
+                System.Web.WebPages.HelperPage.WriteTo(writer, MyHelpers.MyGrid(db.Query("select * from product")));
             }
 
 
-            System.Web.WebPages.HelperPage.WriteLiteralTo(__utw, "\r\n");
+            System.Web.WebPages.HelperPage.WriteLiteralTo(writer, "\r\n");
 
-            System.Web.WebPages.HelperPage.WriteLiteralTo(__utw, "</div>\r\n");
+            System.Web.WebPages.HelperPage.WriteLiteralTo(writer, "</div>\r\n");
 
-            System.Web.WebPages.HelperPage.WriteLiteralTo(__utw, "</div>");
+            System.Web.WebPages.HelperPage.WriteLiteralTo(writer, "</div>");
 
             // InnerWriter is the StringWriter created above. Wrapping its text in HtmlString keeps
             // Razor from encoding the markup a second time when a page outputs it.
-            return new HtmlString(__utw.InnerWriter.ToString());
+            return new HtmlString(writer.InnerWriter.ToString());
         }
     }
 }
