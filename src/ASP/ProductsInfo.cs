@@ -115,17 +115,11 @@ namespace ASP
                 // /ProductDetails/7.
                 System.Web.WebPages.HelperPage.WriteAttributeTo(__razor_helper_writer, "href", Tuple.Create(" href=\"", 295), Tuple.Create("\"", 326)
                 
-                #line default
-                #line hidden
                 , Tuple.Create(Tuple.Create("", 302), Tuple.Create<System.Object, System.Int32>(System.Web.WebPages.HelperPage.Href("~/ProductDetails/")
                 
-                #line default
-                #line hidden
                 , 302), false)
                 , Tuple.Create(Tuple.Create("", 319), Tuple.Create<System.Object, System.Int32>(ProdId
                 
-                #line default
-                #line hidden
                 , 319), false)
                 );
 
