@@ -72,9 +72,9 @@ namespace ASP
         /// </summary>
         public void IsAuthenticated(string redirectPage="~/Signin/", bool redirectBack=false)
         {
-            if ((WebSecurity.IsAuthenticated == false))
+            if (WebSecurity.IsAuthenticated == false)
             {
-                System.Web.HttpContext.Current.Response.Redirect(((redirectPage + "?redirect=") + System.Web.HttpContext.Current.Request.Url.AbsolutePath));
+                System.Web.HttpContext.Current.Response.Redirect(redirectPage + "?redirect=" + System.Web.HttpContext.Current.Request.Url.AbsolutePath);
                 System.Web.HttpContext.Current.Response.Flush();
                 System.Web.HttpContext.Current.Response.End();
             }

@@ -22,8 +22,7 @@ namespace ASP
             {
                 var sql = "SELECT Prod_Name FROM tbl_Products WHERE Prod_Id = @0";
                 var product = db.QuerySingle(sql, productID);
-                var productName = product == null ? null : product.Prod_Name;
-                return productName;
+                return product == null ? null : product.Prod_Name;
             }
         }
 
