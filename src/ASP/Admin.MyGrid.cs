@@ -60,7 +60,7 @@ namespace ASP
         }
 
         /// <summary>
-        /// Hides the inherited member with a static one that reads the application instance from
+        /// A static property that reads the application instance from
         /// the current helper context, so it has a value only while a request is being handled.
         /// </summary>
         protected static new System.Web.HttpApplication ApplicationInstance

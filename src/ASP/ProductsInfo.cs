@@ -138,7 +138,7 @@ namespace ASP
         }
 
         /// <summary>
-        /// Shadows the inherited member with a static one that reads the application instance from
+        /// A static property that reads the application instance from
         /// the current helper context.
         /// </summary>
         protected static new System.Web.HttpApplication ApplicationInstance
